@@ -1,0 +1,55 @@
+using UnityEngine;
+
+/// <summary>
+/// Faces target[i] and moves straight toward it, then moves on to the next target once within 0.5
+/// units.
+/// </summary>
+public class TrafficCarScript : MonoBehaviour
+{
+
+    //Creating the access for way points willing to store
+
+    public Transform[]  target;
+
+    //creating public instance of speed
+    public float speed;
+
+      
+     int i = 0;
+
+
+    // Use this for initialization
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        float step = speed * Time.deltaTime;
+
+        //The car is looking at the specified target
+
+        transform.LookAt(target[i].position);
+        transform.position = Vector3.MoveTowards(transform.position, target[i].position, step);
+
+        
+        float distanceToTarget = Vector3.Distance(target[i].position, transform.position);
+
+        if (distanceToTarget < 0.5f)
+        {
+            // Wraps after index 17, so target needs at least 18 entries. The loop covers 0 to 17
+            // whatever the array's length.
+            if (i == 17)
+            {
+                i = 0;
+            }
+            else
+            {
+                i = i + 1;
+            }
+        }
+
+    }
+}
