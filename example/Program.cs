@@ -79,7 +79,7 @@ public static class Game
     /// <summary>Prints the scene, the banner, and each active screen, text, image, button and renderer.</summary>
     static void Show()
     {
-        Console.WriteLine("Scene " + Engine.scenes[Engine.scene].name + (admob.Admob.Instance().banner != null ? ", banner on" : ""));
+        Console.WriteLine("Scene " + Engine.scenes[Engine.scene].name + (admob.Admob.banner != null ? ", banner on" : ""));
         foreach (GameObject o in Engine.Objects.Where(o => o.activeInHierarchy))
         {
             var parts = new List<string>();

@@ -11,15 +11,23 @@ public class BikeCollisionManager : MonoBehaviour
     public Image FuelBar;
     AudioSource audio;
     public int ScorePoints = 10;
+    Vector3 lastPosition;
+    float driven;
     // Start is called before the first frame update
     void Start()
     {
         audio = MainCamera.GetComponent<AudioSource>();
+        lastPosition = transform.position;
+        StaticVariables.distance = 0;
     }
 
     // Update is called once per frame
     void Update()
     {
+        // Whole units driven since the run began, for LevelCompleteScript.
+        driven += Vector3.Distance(lastPosition, transform.position);
+        lastPosition = transform.position;
+        StaticVariables.distance = (int)driven;
         // Drains fuel once whenever the whole-second part of the timer is a multiple of 5; for
         // example targetTime 120.7 gives 0. FillCheck blocks repeats, and the 2 s re-arm (scaled
         // time) outlasts the one-second window, so each window drains only once.

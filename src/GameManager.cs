@@ -118,8 +118,9 @@ public class GameManager : MonoBehaviour
             }
         }
 
-        // The flag is cleared here, so this block runs once per completion signal.
-        if (StaticVariables.isLevelCompleted)
+        // LevelCompleteScript signals every frame while the thresholds are met; isGameOver makes
+        // the success screen, ad, unlock and reward run once per run.
+        if (StaticVariables.isLevelCompleted && !StaticVariables.isGameOver)
         {
             StaticVariables.isLevelCompleted = false;
             StaticVariables.isGameOver = true;
@@ -365,7 +366,8 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Uses the same index-to-colour mapping as the selection screen: 0 yellow, 1 green, 2 red.
+    /// Uses the same index-to-colour mapping as the selection screen: 0 yellow, 1 green, 2 red,
+    /// 3 blue, 4 black.
     /// </summary>
     public void ColorSelection()
     {
@@ -391,6 +393,20 @@ public class GameManager : MonoBehaviour
             AutoBody2.GetComponent<Renderer>().material.color = Color.red;
             mats[2].color = Color.red;
             mats1[2].color = Color.red;
+        }
+        if (StaticVariables.SelectionIndex == 3)
+        {
+            AutoBody1.GetComponent<Renderer>().material.color = Color.blue;
+            AutoBody2.GetComponent<Renderer>().material.color = Color.blue;
+            mats[2].color = Color.blue;
+            mats1[2].color = Color.blue;
+        }
+        if (StaticVariables.SelectionIndex == 4)
+        {
+            AutoBody1.GetComponent<Renderer>().material.color = Color.black;
+            AutoBody2.GetComponent<Renderer>().material.color = Color.black;
+            mats[2].color = Color.black;
+            mats1[2].color = Color.black;
         }
     }
     public void ObjectiveToDisplayFirst()
@@ -453,7 +469,7 @@ public class GameManager : MonoBehaviour
                 ObjectiveScreen.transform.GetChild(0).GetComponent<Text>().text = "Cover 3800 m Distance and Score 2700" + " and pass from close by 6 cars";
                 break;
             case 14:
-                ObjectiveScreen.transform.GetChild(0).GetComponent<Text>().text = "Cover 4000 m Distance and Score 3000" + " and pass from close by 8 cars";
+                ObjectiveScreen.transform.GetChild(0).GetComponent<Text>().text = "Cover 4000 m Distance and Score 3000" + " and pass from close by 7 cars";
                 break;
             case 15:
                 ObjectiveScreen.transform.GetChild(0).GetComponent<Text>().text = "Cover 4500 m Distance and Score 3500" + " and pass from close by 8 cars";

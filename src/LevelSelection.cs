@@ -39,9 +39,9 @@ static public bool oneTime = true;
             PlayerPrefs.SetInt("UnlockedLevels", unlockedLevels);
         }
 
-        // Hides the lock overlay of each unlocked level, so Locks needs at least as many entries
-        // as there are unlocked levels.
-        for (int i = 0; i < unlockedLevels; i++)
+        // Hides the lock overlay of each unlocked level; beating the last level saves one more
+        // unlocked level than there are locks.
+        for (int i = 0; i < unlockedLevels && i < Locks.Length; i++)
         {
             if (i < unlockedLevels)
             {
@@ -204,6 +204,61 @@ static public bool oneTime = true;
         {
             PlayerPrefs.SetInt("SelectedLevel", 10);
             StaticVariables.levelId = 10;
+            Loading();
+
+        }
+    }
+    public void LevelEleven()
+    {
+        int levels = PlayerPrefs.GetInt("UnlockedLevels");
+        if (levels >= 11)
+        {
+            PlayerPrefs.SetInt("SelectedLevel", 11);
+            StaticVariables.levelId = 11;
+            Loading();
+
+        }
+    }
+    public void LevelTwelve()
+    {
+        int levels = PlayerPrefs.GetInt("UnlockedLevels");
+        if (levels >= 12)
+        {
+            PlayerPrefs.SetInt("SelectedLevel", 12);
+            StaticVariables.levelId = 12;
+            Loading();
+
+        }
+    }
+    public void LevelThirteen()
+    {
+        int levels = PlayerPrefs.GetInt("UnlockedLevels");
+        if (levels >= 13)
+        {
+            PlayerPrefs.SetInt("SelectedLevel", 13);
+            StaticVariables.levelId = 13;
+            Loading();
+
+        }
+    }
+    public void LevelFourteen()
+    {
+        int levels = PlayerPrefs.GetInt("UnlockedLevels");
+        if (levels >= 14)
+        {
+            PlayerPrefs.SetInt("SelectedLevel", 14);
+            StaticVariables.levelId = 14;
+            Loading();
+
+        }
+    }
+    public void LevelFifteen()
+    {
+        int levels = PlayerPrefs.GetInt("UnlockedLevels");
+        if (levels >= 15)
+        {
+            PlayerPrefs.SetInt("SelectedLevel", 15);
+            StaticVariables.levelId = 15;
             Loading();
 
         }

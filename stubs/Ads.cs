@@ -39,9 +39,9 @@ namespace admob
     public class Admob
     {
         static readonly Admob instance = new Admob();
-        bool interstitialReady;
+        static bool interstitialReady;
         /// <summary>The banner on screen, or null.</summary>
-        public string banner;
+        public static string banner;
 
         public static Admob Instance() => instance;
         public void initAdmob(string bannerId, string interstitialId) { }
