@@ -50,7 +50,7 @@ public static class Game
                 case "wait": for (int i = (int)Math.Round(Number(w[1]) / Engine.step); i > 1; i--) Engine.Frame(); break;
                 case "goto": player.transform.position = new Vector3(Number(w[1]), player.transform.position.y, Number(w[2])); break;
                 case "touch": Engine.Touch(player.GetComponent<Collider>(), Nearest(o => o.GetComponent<Collider>() != null && (o.tag == w[1] || o.name == w[1])).GetComponent<Collider>()); break;
-                case "pass": player.transform.position = Nearest(o => o.GetComponent<TrafficCarScript>() != null).transform.GetChild(0).position + Vector3.left * 1.5f; break;
+                case "pass": player.transform.position = Nearest(Passable).transform.GetChild(0).position + Vector3.left * 1.5f; break;
                 case "ad": Advertisement.next = Enum.Parse<ShowResult>(w[1], true); break;
                 case "show": Show(); break;
                 default: Console.WriteLine("Unknown command: " + line); return;
@@ -72,6 +72,9 @@ public static class Game
         if (on.button != null) Engine.Send(on.script, method);
         else Console.WriteLine(wired.Count == 0 ? "Unknown method: " + method : method + " is not on screen");
     }
+
+    /// <summary>A traffic car whose left ray points away from it, so that it is not blocked by the car itself.</summary>
+    static bool Passable(GameObject o) => o.GetComponent<TrafficCarScript>() != null && o.transform.GetChild(0).position.x < o.transform.position.x;
 
     static GameObject Nearest(Func<GameObject, bool> which) => Engine.Objects.Where(o => o.activeInHierarchy && which(o))
         .OrderBy(o => Vector3.Distance(o.transform.position, player.transform.position)).First();
@@ -303,10 +306,11 @@ public static class Game
         walker.AddComponent<Patrol>().points = new[] { 0, 10, 20 }.Select(z => O("WalkPoint", walkPoints, 0, z).transform).ToArray();
     }
 
-    /// <summary>A traffic car with its side rays, driving in the lane at x 6.</summary>
+    /// <summary>A traffic car with its side rays.</summary>
     static GameObject Car(int i)
     {
         GameObject car = O("Car" + i);
+        car.AddComponent<Collider>();
         var s = car.AddComponent<TrafficCarScript>();
         s.target = new Transform[18];
         s.speed = 10;
@@ -315,7 +319,8 @@ public static class Game
         return Prefab(car);
     }
 
-    /// <summary>A road tile: 24 coin points, 16 traffic points, 18 waypoints and the end trigger.</summary>
+    /// <summary>A road tile: 24 coin points, 16 traffic points, 18 waypoints ahead of them in the lane
+    /// at x 6, and the end trigger.</summary>
     static GameObject Tile(GameObject coinSet, GameObject[] cars)
     {
         GameObject tile = O("Tile");
@@ -324,8 +329,8 @@ public static class Game
         r.Vehicle = cars;
         r.coinPoints = Enumerable.Range(0, 24).Select(i => O("CoinPoint", tile, i % 2 * -3, 20 + 25 * i).transform).ToArray();
         r.RandomPoints = new Transform[12];
-        r.TrafficPoints = Enumerable.Range(0, 16).Select(i => O("TrafficPoint", tile, 6, 50 + 36 * i).transform).ToArray();
-        r.WayPoints = Enumerable.Range(0, 18).Select(i => O("WayPoint", tile, 6, 36 * i).transform).ToArray();
+        r.TrafficPoints = Enumerable.Range(0, 16).Select(i => O("TrafficPoint", tile, 6, 20 + 10 * i).transform).ToArray();
+        r.WayPoints = Enumerable.Range(0, 18).Select(i => O("WayPoint", tile, 6, 200 + 25 * i).transform).ToArray();
         GameObject end = O("EndTrigger", tile, 0, 650);
         end.AddComponent<Collider>();
         end.AddComponent<EnvInstantiate>();

@@ -68,5 +68,6 @@ public abstract class Play : IDisposable
     protected static GameObject Find(string name) => Engine.Objects.First(o => o.name == name);
     protected static bool On(string name) => Engine.Objects.Any(o => o.name == name && o.activeInHierarchy);
     protected static string Text(string name) => Find(name).GetComponent<Text>().text;
-    protected static T Script<T>() where T : Component => Engine.Objects.Select(o => o.GetComponent<T>()).First(c => c != null);
+    protected static Color Colour(string name, int slot = 0) => Find(name).GetComponent<Renderer>().materials[slot].color;
+    protected static float Saved(string key) => PlayerPrefs.GetFloat(key);
 }
