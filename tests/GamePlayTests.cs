@@ -33,9 +33,12 @@ public class GamePlayTests : Play
     public void BlueAndBlackVehiclesDriveInTheirColour()
     {
         PlayerPrefs.SetInt("BuyCheck3", 1);
+        PlayerPrefs.SetInt("BuyCheck4", 1);
         GamePlay(vehicle: 3);
         Assert.Equal(Color.blue, Colour("AutoBody2"));
         Assert.Equal(Color.blue, Colour("WheelBackward", 2));
+        Run("tap OkButtonClicked", "tap PauseGame", "tap Home", "tap Play", "tap BackBtn", "tap SelectBtn", "tap LevelOne", "wait 4.1");
+        Assert.Equal(Color.black, Colour("AutoBody1"));
     }
 
     [Fact]
