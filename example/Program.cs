@@ -79,7 +79,7 @@ public static class Game
     static GameObject Nearest(Func<GameObject, bool> which) => Engine.Objects.Where(o => o.activeInHierarchy && which(o))
         .OrderBy(o => Vector3.Distance(o.transform.position, player.transform.position)).First();
 
-    /// <summary>Prints the scene, the banner, and each active screen, text, image, button and renderer.</summary>
+    /// <summary>Prints the scene, the banner, and each active screen, lock, text, image, button and renderer.</summary>
     static void Show()
     {
         Console.WriteLine("Scene " + Engine.scenes[Engine.scene].name + (admob.Admob.banner != null ? ", banner on" : ""));
@@ -91,7 +91,7 @@ public static class Game
             if (o.GetComponent<Button>() is Button b) parts.Add(b.enabled ? "button" : "button off");
             if (o.GetComponent<Renderer>() is Renderer r) parts.Add(string.Join("/", r.materials.Select(m => Colour(m.color))));
             if (o == player) parts.Add("at " + o.transform.position);
-            if (parts.Count > 0 || o.transform.parent == canvas.transform) Console.WriteLine("  " + o.name + " " + string.Join(", ", parts));
+            if (parts.Count > 0 || o.transform.parent == canvas.transform || o.name.StartsWith("Lock")) Console.WriteLine("  " + o.name + " " + string.Join(", ", parts));
         }
     }
 
@@ -280,7 +280,7 @@ public static class Game
         bar.wheel1 = O("WheelLeft", player).AddComponent<TSSimpleCar_Wheel>();
         bar.wheel2 = O("WheelRight", player).AddComponent<TSSimpleCar_Wheel>();
 
-        GameObject coinSet = Prefab(O("CoinSet"));
+        GameObject coinSet = O("CoinSet");
         for (int i = 0; i < 3; i++)
         {
             GameObject coin = O("Coin", coinSet, 0, 3 * i);
@@ -288,6 +288,7 @@ public static class Game
             coin.AddComponent<Collider>();
             coin.AddComponent<CoinRotate>();
         }
+        Prefab(coinSet);
         GameObject[] cars = Enumerable.Range(0, 16).Select(Car).ToArray();
         GameObject tile = Tile(coinSet, cars);
         tile.AddComponent<NewPosition>();

@@ -22,16 +22,20 @@ public class RoadTests : Play
     }
 
     [Fact]
-    public void TilePutsCoinSetsOnTwelveDifferentPointsAfterASecond()
+    public void TilePutsCoinSetsOfThreeCoinsOnTwelveDifferentPointsAfterASecond()
     {
         GamePlay();
         Run("tap OkButtonClicked", "wait 0.9");
-        Assert.DoesNotContain(Engine.Objects, o => o.name == "CoinSet(Clone)");
+        Assert.DoesNotContain(Engine.Objects, o => o.name == "CoinSet(Clone)" || o.tag == "Item");
         Run("wait 0.2");
         var sets = Engine.Objects.Where(o => o.name == "CoinSet(Clone)").Select(o => o.transform.position).ToList();
         Transform[] points = Find("Tile").GetComponent<RandomTile>().coinPoints;
         Assert.Equal(12, sets.Count);
         Assert.Equal(12, sets.Select(p => points.Single(c => Vector3.Distance(c.position, p) < 0.01f)).Distinct().Count());
+        Run("touch Item", "touch EndTrigger", "wait 1.1");
+        var laid = Engine.Objects.Where(o => o.name == "CoinSet(Clone)").Skip(12).ToList();
+        Assert.Equal(12, laid.Count);
+        Assert.All(laid, set => Assert.Equal(3, Engine.Objects.Count(o => o.tag == "Item" && o.transform.parent == set.transform)));
     }
 
     [Fact]

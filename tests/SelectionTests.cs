@@ -119,6 +119,9 @@ public class SelectionTests : Play
         Run("tap Play", "tap SelectBtn");
         Assert.False(On("Lock3"));
         Assert.True(On("Lock4"));
+        string shown = Run("show");
+        Assert.DoesNotContain("Lock3", shown);
+        Assert.Contains("Lock4", shown);
         Assert.True(Find("LevelThree").GetComponent<Button>().enabled);
         Assert.False(Find("LevelFour").GetComponent<Button>().enabled);
     }
