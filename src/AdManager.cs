@@ -75,6 +75,7 @@ public class AdManager : MonoBehaviour {
                 break;
             // A skipped ad gives no reward; the failure notice shows for 2.5 seconds.
             case ShowResult.Skipped:
+                Time.timeScale = 1;
                 panel.SetActive(false);
                     videoFail.SetActive(true);
                     Invoke("RemoveRewardedVid",2.5f);

@@ -17,6 +17,8 @@ public class AutoSelectionScript : MonoBehaviour {
     public GameObject[] SceneObjects;
 
     static int LevelCounterRickShawSel = 0;
+    // The SceneObjects index that SceneObjectsDisable hid last.
+    int hiddenIndex;
 
     int RewardAd1 = 0;
     int RewardAd2 = 0;
@@ -380,6 +382,7 @@ public class AutoSelectionScript : MonoBehaviour {
     /// </summary>
     public void SceneObjectsDisable()
     {
+        hiddenIndex = StaticVariables.SelectionIndex;
 
         for (int LevelCounter = 0; LevelCounter < SceneObjects.Length; LevelCounter++)
         {
@@ -394,14 +397,15 @@ public class AutoSelectionScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// Counterpart of SceneObjectsDisable; it restores the same single entry.
+    /// Counterpart of SceneObjectsDisable; it restores the same single entry, even if the index
+    /// has moved on since.
     /// </summary>
     public void SceneObjectsEnable()
     {
 
         for (int LevelCounter = 0; LevelCounter < SceneObjects.Length; LevelCounter++)
         {
-            if (StaticVariables.SelectionIndex == LevelCounter)
+            if (hiddenIndex == LevelCounter)
             {
 
                 SceneObjects[LevelCounter].SetActive(true);

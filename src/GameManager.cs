@@ -497,6 +497,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void RewardedNo()
     {
+        RewardedAdScreen.SetActive(false);
         StaticVariables.GameOverCrash = true;
     }
 }

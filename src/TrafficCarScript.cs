@@ -39,9 +39,8 @@ public class TrafficCarScript : MonoBehaviour
 
         if (distanceToTarget < 0.5f)
         {
-            // Wraps after index 17, so target needs at least 18 entries. The loop covers 0 to 17
-            // whatever the array's length.
-            if (i == 17)
+            // Wraps after the last target.
+            if (i == target.Length - 1)
             {
                 i = 0;
             }

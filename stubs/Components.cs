@@ -129,9 +129,23 @@ namespace UnityEngine.AI
     {
         public float speed = 3.5f;
         public bool autoBraking = true;
-        public Vector3 destination;
-        public float remainingDistance => Vector3.Distance(transform.position, destination);
+        Vector3 target;
+        /// <summary>Distance left on the path last worked out, which a new destination leaves as it was.</summary>
+        public float remainingDistance { get; private set; }
+        /// <summary>True from a new destination until the agent's next frame works out its path.</summary>
+        public bool pathPending { get; private set; }
 
-        void Update() => transform.position = Vector3.MoveTowards(transform.position, destination, speed * Time.deltaTime);
+        public Vector3 destination
+        {
+            get => target;
+            set { target = value; pathPending = true; }
+        }
+
+        void Update()
+        {
+            pathPending = false;
+            transform.position = Vector3.MoveTowards(transform.position, target, speed * Time.deltaTime);
+            remainingDistance = Vector3.Distance(transform.position, target);
+        }
     }
 }

@@ -116,6 +116,7 @@ public class GamePlayTests : Play
         Assert.True(On("RewardedAdScreen"));
         Run("tap RewardedNo");
         Assert.True(On("FailScreen"));
+        Assert.False(On("RewardedAdScreen"));
     }
 
     [Fact]

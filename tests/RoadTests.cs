@@ -55,6 +55,10 @@ public class RoadTests : Play
         float before = Vector3.Distance(cars[3].transform.position, way[1].position);
         Run("wait 1");
         Assert.Equal(before - 10, Vector3.Distance(cars[3].transform.position, way[1].position), 1);
+        cars[4].target = new[] { way[4] };
+        cars[4].transform.position = way[4].position;
+        Run("wait 0.1");
+        Assert.Equal(way[4].position, cars[4].transform.position);
     }
 
     [Fact]
