@@ -58,8 +58,7 @@ public class RandomTile : MonoBehaviour
 
     public void EnvironmentInstantiate()
     {
-        GameObject obj;
-        obj = (GameObject)Instantiate(Tile1, transform.position, transform.rotation);
+        Instantiate(Tile1, transform.position, transform.rotation);
     }
     public void CoinSetInstantiate()
     {

@@ -14,8 +14,7 @@ public class TimeManagerScript : MonoBehaviour {
         // Counts down by real frame time on each frame.
         StaticVariables.targetTime -= Time.deltaTime;
 
-        string Newtime = ToHourseMinutesSeconds(StaticVariables.targetTime);
-        TimeText.text = Newtime;
+        TimeText.text = ToHourseMinutesSeconds(StaticVariables.targetTime);
         
 	}
     /// <summary>
@@ -26,39 +25,23 @@ public class TimeManagerScript : MonoBehaviour {
     {
         float s = seconds % 60;
 
-        float ms = s * 1000;
-        ms = ms % 100;
-        int intMs = (int)ms;
-
         int m = (int)seconds / 60;
-        int h = m / 60;
 
-        string format = " ";
-
-        format = ":";
-        return ToDualDigit((int)m) + format + ToDualDigit((int)s);
+        return ToDualDigit(m) + ":" + ToDualDigit((int)s);
     }
     string ToMinutesSeconds(float seconds)
     {
         float s = seconds % 60;
 
-        float ms = s * 1000;
-        ms = ms % 100;
-        int intMs = (int)ms;
-
         int m = (int)seconds / 60;
-        int h = m / 60;
 
-        string format = " ";
-
-        format = ":";
         if (!ToDualDigit((int)s).Equals("00"))
         {
-            return ToDualDigit((int)m) + "Min, " + ToDualDigit((int)s) + "Sec";
+            return ToDualDigit(m) + "Min, " + ToDualDigit((int)s) + "Sec";
         }
         else
         {
-            return ToDualDigit((int)m) + "Minutes";
+            return ToDualDigit(m) + "Minutes";
         }
     }
 
