@@ -21,7 +21,7 @@ public class AdManager : MonoBehaviour {
     /// <summary>
     /// Coins granted for a finished ad while on the vehicle-selection screen.
     /// </summary>
-    private float num=500f;
+    private float rewardCoins=500f;
 
   
 
@@ -55,7 +55,7 @@ public class AdManager : MonoBehaviour {
         switch (result)
         {
             // Outside the selection screen a finished ad adds 25 to the target time; on the
-            // selection screen it adds num coins to the saved balance instead.
+            // selection screen it adds rewardCoins coins to the saved balance instead.
             case ShowResult.Finished:
                     if (!StaticVariables.AutoSelectLevel)
                     {
@@ -68,7 +68,7 @@ public class AdManager : MonoBehaviour {
               
                 else
                 {
-                    PlayerPrefs.SetFloat("Coins", (PlayerPrefs.GetFloat("Coins") + (num)));
+                    PlayerPrefs.SetFloat("Coins", (PlayerPrefs.GetFloat("Coins") + (rewardCoins)));
                 }
                 Debug.Log("Ad Finished. Rewarding player...");
                 

@@ -384,12 +384,12 @@ public class AutoSelectionScript : MonoBehaviour {
     {
         hiddenIndex = StaticVariables.SelectionIndex;
 
-        for (int LevelCounter = 0; LevelCounter < SceneObjects.Length; LevelCounter++)
+        for (int i = 0; i < SceneObjects.Length; i++)
         {
-            if (StaticVariables.SelectionIndex == LevelCounter)
+            if (StaticVariables.SelectionIndex == i)
             {
 
-                SceneObjects[LevelCounter].SetActive(false);
+                SceneObjects[i].SetActive(false);
             }
         }
    
@@ -403,12 +403,12 @@ public class AutoSelectionScript : MonoBehaviour {
     public void SceneObjectsEnable()
     {
 
-        for (int LevelCounter = 0; LevelCounter < SceneObjects.Length; LevelCounter++)
+        for (int i = 0; i < SceneObjects.Length; i++)
         {
-            if (hiddenIndex == LevelCounter)
+            if (hiddenIndex == i)
             {
 
-                SceneObjects[LevelCounter].SetActive(true);
+                SceneObjects[i].SetActive(true);
             }
         }
 

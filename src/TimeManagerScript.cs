@@ -11,7 +11,7 @@ public class TimeManagerScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        // Counts down by real frame time on each frame.
+        // Counts down by scaled frame time on each frame.
         StaticVariables.targetTime -= Time.deltaTime;
 
         TimeText.text = ToHourseMinutesSeconds(StaticVariables.targetTime);

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Faces target[i] and moves straight toward it, then moves on to the next target once within 0.5
-/// units.
+/// Faces the current target and moves straight toward it, then moves on to the next target once
+/// within 0.5 units.
 /// </summary>
 public class TrafficCarScript : MonoBehaviour
 {
@@ -15,7 +15,7 @@ public class TrafficCarScript : MonoBehaviour
     public float speed;
 
       
-     int i = 0;
+     int targetIndex = 0;
 
 
     // Use this for initialization
@@ -31,22 +31,22 @@ public class TrafficCarScript : MonoBehaviour
 
         //The car is looking at the specified target
 
-        transform.LookAt(target[i].position);
-        transform.position = Vector3.MoveTowards(transform.position, target[i].position, step);
+        transform.LookAt(target[targetIndex].position);
+        transform.position = Vector3.MoveTowards(transform.position, target[targetIndex].position, step);
 
         
-        float distanceToTarget = Vector3.Distance(target[i].position, transform.position);
+        float distanceToTarget = Vector3.Distance(target[targetIndex].position, transform.position);
 
         if (distanceToTarget < 0.5f)
         {
             // Wraps after the last target.
-            if (i == target.Length - 1)
+            if (targetIndex == target.Length - 1)
             {
-                i = 0;
+                targetIndex = 0;
             }
             else
             {
-                i = i + 1;
+                targetIndex = targetIndex + 1;
             }
         }
 
